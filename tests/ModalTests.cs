@@ -8,8 +8,6 @@ using Xunit;
 
 public class ModalTests : BunitContext
 {
-    private IRenderedComponent<Host> RenderHost(Action<ComponentParameterCollectionBuilder<Host>> parameters = null) => Render(parameters);
-
     [Fact]
     public void Component1_RendersItsBlock()
     {
@@ -20,7 +18,7 @@ public class ModalTests : BunitContext
     [Fact]
     public void LayoutPopUp_ShowsTitleBodyFooter_ThenHides()
     {
-        var cut = RenderHost();
+        var cut = Render<Host>();
         cut.Render(p => p.Add(h => h.ShowA, true));
         Assert.Equal("A", cut.Find(".modalContainer .headerPopUp h3").TextContent);
         Assert.Equal("body A", cut.Find(".modalContainer .bodyPopUp").TextContent);
@@ -33,7 +31,7 @@ public class ModalTests : BunitContext
     [Fact]
     public void LayoutPopUp_WithEmptyTitle_ShowsTitleRender()
     {
-        var cut = RenderHost(p => p.Add(h => h.Title, "").Add(h => h.TitleRender, "<em>rendered</em>"));
+        var cut = Render<Host>(p => p.Add(h => h.Title, "").Add(h => h.TitleRender, "<em>rendered</em>"));
         cut.Render(p => p.Add(h => h.ShowA, true));
         Assert.Equal("rendered", cut.Find(".headerPopUp em").TextContent);
         Assert.Empty(cut.FindAll(".headerPopUp h3"));
@@ -42,7 +40,7 @@ public class ModalTests : BunitContext
     [Fact]
     public void TwoPopUps_StackInOpeningOrder()
     {
-        var cut = RenderHost();
+        var cut = Render<Host>();
         cut.Render(p => p.Add(h => h.ShowA, true));
         cut.Render(p => p.Add(h => h.ShowB, true));
         var backdrops = cut.FindAll(".modalContainer");
@@ -57,7 +55,7 @@ public class ModalTests : BunitContext
     [InlineData(false)]
     public async Task OutsideClick_ClosesOnlyWhenAllowed(bool outside)
     {
-        var cut = RenderHost(p => p.Add(h => h.Outside, outside));
+        var cut = Render<Host>(p => p.Add(h => h.Outside, outside));
         cut.Render(p => p.Add(h => h.ShowA, true));
         // Le stopPropagation de la boîte arrête le clic avant le fond.
         await Assert.ThrowsAsync<MissingEventHandlerException>(() => cut.Find(".bodyPopUp").ClickAsync(new()));
@@ -65,12 +63,16 @@ public class ModalTests : BunitContext
 
         await cut.Find(".modalContainer").ClickAsync(new());
         Assert.Equal(outside ? 0 : 1, cut.FindAll(".modalContainer").Count);
+        // La fermeture atteint le drapeau de la page, et un nouveau rendu de la page ne la rouvre pas.
+        Assert.Equal(!outside, cut.Instance.ShowA);
+        cut.Render();
+        Assert.Equal(outside ? 0 : 1, cut.FindAll(".modalContainer").Count);
     }
 
     [Fact]
     public async Task PopUpError_ShowsMessage_AndOkClosesThroughBinding()
     {
-        var cut = RenderHost(p => p.Add(h => h.ErrorParameters, new() { ["Message"] = "line 1\nline 2" }));
+        var cut = Render<Host>(p => p.Add(h => h.ErrorParameters, new() { ["Message"] = "line 1\nline 2" }));
         cut.Render(p => p.Add(h => h.ShowError, true));
         Assert.Equal("Erreur", cut.Find(".modalContainer h3").TextContent);
         Assert.Equal("line 1\nline 2", cut.Find(".bodyPopUp div").TextContent);
@@ -84,7 +86,7 @@ public class ModalTests : BunitContext
     public async Task PopUpError_OnClickOk_ReplacesTheClose()
     {
         var clicked = false;
-        var cut = RenderHost(p => p.Add(h => h.ErrorParameters, new() { ["OnClickOk"] = (Action)(() => clicked = true) }));
+        var cut = Render<Host>(p => p.Add(h => h.ErrorParameters, new() { ["OnClickOk"] = (Action)(() => clicked = true) }));
         cut.Render(p => p.Add(h => h.ShowError, true));
         await cut.Find(".footerPopUp button").ClickAsync(new());
         Assert.True(clicked);
@@ -92,14 +94,61 @@ public class ModalTests : BunitContext
     }
 
     [Fact]
+    public void PopUpError_GivenClasses_ReachTheMarkup()
+    {
+        var cut = Render<Host>(p => p.Add(h => h.ErrorParameters, new() { ["BodyClass"] = "body", ["FooterClass"] = "footer", ["ModalClass"] = "small" }));
+        cut.Render(p => p.Add(h => h.ShowError, true));
+        Assert.Equal("Erreur", cut.Find(".modalEvrivo.small .headerPopUp").TextContent);
+        Assert.NotNull(cut.Find(".modalEvrivo.small .body div"));
+        Assert.NotNull(cut.Find(".modalEvrivo.small .footer button"));
+    }
+
+    [Fact]
     public async Task ShowException_OpensWithTheMessage_AndOkCloses()
     {
-        var cut = RenderHost();
+        var cut = Render<Host>();
         await cut.InvokeAsync(() => cut.Instance.Error.ShowException(new InvalidOperationException("failed")));
         Assert.Equal("failed", cut.Find(".bodyPopUp div").TextContent);
 
         await cut.Find(".footerPopUp button").ClickAsync(new());
         Assert.Empty(cut.FindAll(".modalContainer"));
+    }
+
+    [Fact]
+    public async Task NestedPopUp_StacksAbove_AndOkClosesOnlyIt()
+    {
+        var cut = Render<Host>();
+        cut.Render(p => p.Add(h => h.ShowA, true));
+        cut.Render(p => p.Add(h => h.ShowNested, true));
+        await cut.InvokeAsync(() => cut.Instance.Outer.Update());
+        var nested = cut.Find(".modalContainer[style='z-index: 1001']");
+        Assert.Equal("nested", nested.QuerySelector(".bodyPopUp div").TextContent);
+
+        await nested.QuerySelector("button").ClickAsync(new());
+        cut.WaitForAssertion(() => Assert.Equal("z-index: 1000", Assert.Single(cut.FindAll(".modalContainer")).GetAttribute("style")));
+        Assert.True(cut.Instance.ShowA);
+        Assert.False(cut.Instance.ShowNested);
+    }
+
+    [Fact]
+    public async Task Clear_ClosesEveryPopUp_ThatOpensAgainAfterwards()
+    {
+        var cut = Render<Host>();
+        cut.Render(p => p.Add(h => h.ShowA, true).Add(h => h.ShowError, true));
+        await cut.InvokeAsync(() => cut.Instance.Container.Clear());
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".modalContainer")));
+        Assert.False(cut.Instance.ShowA || cut.Instance.ShowError);
+
+        cut.Render(p => p.Add(h => h.ShowA, true));
+        await cut.InvokeAsync(() => cut.Instance.Error.ShowException(new Exception("again")));
+        cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll(".modalContainer").Count));
+    }
+
+    [Fact]
+    public void PopUp_ShownAtFirstRender_Appears()
+    {
+        var cut = Render<Host>(p => p.Add(h => h.ShowA, true));
+        cut.WaitForAssertion(() => Assert.Equal("A", cut.Find(".modalContainer h3").TextContent));
     }
 
     [Fact]

@@ -25,11 +25,13 @@ public class GenericModal : ComponentBase
         set
         {
             // Re-syncing the bound flag only on an actual change avoids raising IsShownChanged on
-            // every cascade.
+            // every cascade. The stored flag is then forgotten, so that IsShown reads the new
+            // container's list and the flag that comes back adds the modal.
             if (_modalContainer != value)
             {
                 _modalContainer = value;
                 BoundIsShown = _isShown.GetValueOrDefault();
+                _isShown = null;
             }
         }
     }

@@ -43,7 +43,11 @@ public partial class ModalContainer : ComponentBase
     /// </summary>
     public void Clear()
     {
-        // Empties the list directly, so the modals' own IsShown flags are not changed.
+        // Closes each modal as an outside click does, over a copy since a closing modal removes itself.
+        foreach (GenericModal modal in Modals.ToArray())
+        {
+            modal.BoundIsShown = false;
+        }
         Modals.Clear();
         Update();
     }

@@ -13,8 +13,8 @@ public partial class LayoutPopUp
         builder.AddAttribute(1, "CloseOnClickOutside", CloseOnClickOutside);
         builder.AddAttribute(2, "Class", ModalClass);
         builder.AddAttribute(3, "IsShown", IsShown);
-        // Copies the modal's requested state into IsShown without raising IsShownChanged upward.
-        builder.AddAttribute(4, "IsShownChanged", EventCallback.Factory.Create<bool>(this, value => IsShown = value));
+        // Raises the modal's requested state through BoundIsShown so that it reaches the page's binding.
+        builder.AddAttribute(4, "IsShownChanged", EventCallback.Factory.Create<bool>(this, value => BoundIsShown = value));
         builder.AddAttribute(5, "ChildContent", (RenderFragment)(content =>
         {
             content.OpenElement(6, "div");

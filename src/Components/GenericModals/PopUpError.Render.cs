@@ -13,10 +13,11 @@ public partial class PopUpError
         builder.AddAttribute(1, "CloseOnClickOutside", CloseOnClickOutside);
         builder.AddAttribute(2, "Title", Title);
         builder.AddAttribute(3, "ModalClass", ModalClass);
+        builder.AddAttribute(16, "BodyClass", BodyClass);
+        builder.AddAttribute(17, "FooterClass", FooterClass);
         builder.AddAttribute(4, "IsShown", IsShown);
-        // Copies state changes from the layout into IsShown without forwarding them to this
-        // component's parent.
-        builder.AddAttribute(5, "IsShownChanged", EventCallback.Factory.Create<bool>(this, value => IsShown = value));
+        // Forwards state changes from the layout to this component's parent through BoundIsShown.
+        builder.AddAttribute(5, "IsShownChanged", EventCallback.Factory.Create<bool>(this, value => BoundIsShown = value));
         builder.AddAttribute(6, "BodyContent", (RenderFragment)(body =>
         {
             body.OpenElement(7, "div");
@@ -34,7 +35,6 @@ public partial class PopUpError
             footer.AddMarkupContent(14, "<i class=\"fa fa-check whiteIcon\"></i>");
             footer.CloseElement();
         }));
-        // The captured layout backs the BodyClass and FooterClass properties.
         builder.AddComponentReferenceCapture(15, value => _layoutPopUp = (LayoutPopUp)value);
         builder.CloseComponent();
     }

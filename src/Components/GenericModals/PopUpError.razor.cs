@@ -10,33 +10,12 @@ public partial class PopUpError : ComponentBase
     [Parameter]
     public string Message { get; set; }
     /// <summary>
-    /// Reads and writes go straight to the inner popup, so using them before the first render
-    /// throws on a null reference.
+    /// Passed to the inner popup; the defaults are LayoutPopUp's.
     /// </summary>
     [Parameter]
-    public string BodyClass
-    {
-        get
-        {
-            return _layoutPopUp.BodyClass;
-        }
-        set
-        {
-            _layoutPopUp.BodyClass = value;
-        }
-    }
+    public string BodyClass { get; set; } = "bodyPopUp";
     [Parameter]
-    public string FooterClass
-    {
-        get
-        {
-            return _layoutPopUp.FooterClass;
-        }
-        set
-        {
-            _layoutPopUp.FooterClass = value;
-        }
-    }
+    public string FooterClass { get; set; } = "footerPopUp";
 
 
     /// <summary>
