@@ -35,7 +35,6 @@ public partial class PopUpError
             footer.AddMarkupContent(14, "<i class=\"fa fa-check whiteIcon\"></i>");
             footer.CloseElement();
         }));
-        builder.AddComponentReferenceCapture(15, value => _layoutPopUp = (LayoutPopUp)value);
         builder.CloseComponent();
     }
 }

@@ -24,8 +24,6 @@ public partial class PopUpError : ComponentBase
     [Parameter]
     public string Title { get; set; } = "Erreur";
 
-    private LayoutPopUp _layoutPopUp { get; set; }
-
     /// <summary>
     /// Action à réaliser au clique des Ok.
     /// </summary>
