@@ -80,7 +80,7 @@ public class GenericModal : ComponentBase
             {
                 // The first read takes visibility from the container list when no value has been
                 // set yet.
-                bool newValue = (bool)(_modalContainer?.Modals.Contains(this) ?? false);
+                bool newValue = _modalContainer?.Modals.Contains(this) ?? false;
                 _isShown = newValue;
                 return newValue;
             }
@@ -111,7 +111,7 @@ public class GenericModal : ComponentBase
     {
         StateHasChanged(); // key to refresh page
         _modalContainer?.Update();
-        await Task.Delay((1));
+        await Task.Delay(1);
     }
 
     public override async Task SetParametersAsync(ParameterView parameters)

@@ -35,7 +35,7 @@ public partial class ModalContainer : ComponentBase
         // async void lets callers fire the update without awaiting it; exceptions after the await
         // are not observed by them.
         StateHasChanged(); // key to refresh page
-        await Task.Delay((1));
+        await Task.Delay(1);
     }
     
     /// <summary>

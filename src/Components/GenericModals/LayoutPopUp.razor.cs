@@ -59,7 +59,7 @@ public partial class LayoutPopUp : ComponentBase
     {
         // Re-renders this popup first, yields, then refreshes the inner modal and its container.
         StateHasChanged(); // key to refresh page
-        await Task.Delay((1));
+        await Task.Delay(1);
         // Throws if called before the first render, since the reference is still unset.
         await _this.Update(); // call the parent component update
     }

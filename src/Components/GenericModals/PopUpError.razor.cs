@@ -96,6 +96,6 @@ public partial class PopUpError : ComponentBase
     private async Task Update()
     {
         StateHasChanged(); // key to refresh page
-        await Task.Delay((1));
+        await Task.Delay(1);
     }
 }
